@@ -1,0 +1,17 @@
+namespace AppodealAds.Unity.Common
+{
+
+    /// <summary>
+    /// Callbacks for banner load, failure, display and click.
+    /// </summary>
+    public interface IBannerAdListener
+    {
+        void onBannerLoaded();
+
+        void onBannerFailedToLoad();
+
+        void onBannerShown();
+
+        void onBannerClicked();
+    }
+}

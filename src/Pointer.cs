@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Floating label and bobbing arrow that hide once the tracked body starts moving.
+/// </summary>
+public class Pointer : MonoBehaviour
+{
+    float a = 0f;
+    float speed = 4f;
+    public TextMesh text;
+    Rigidbody _rb;
+    Vector3 pv;
+
+    public GameObject arrow;
+
+    /// <summary>
+    /// Must be called before the first Update, since Update reads the rigidbody given here.
+    /// </summary>
+    public void StartAnim(string txt, Rigidbody rb, Vector3 pos)
+    {
+        text.text = txt;
+        _rb = rb;
+        pv = pos;
+        transform.position = pos;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        a += speed * Time.deltaTime;
+        arrow.transform.position = new Vector3(pv.x, 1f + pv.y + Mathf.Sin(a) * .1f, pv.z);
+        // Any movement above 1 unit per second means the player has picked the body up, so the
+        // hint goes away.
+        if (_rb.velocity.magnitude > 1f)
+        {
+            gameObject.SetActive(false);
+        }
+
+
+    }
+}
