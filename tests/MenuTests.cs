@@ -2,39 +2,48 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class MenuTests
+public class MenuTests : GameTest
 {
-	[Fact]
-	public void FreshStartOpensLevelOneOnlyAndChoosingItLoadsTheMission()
+	static MenuManager OpenMenu()
 	{
-		Engine.Reset();
-		GameObject go = new GameObject("menu");
-		MenuManager menu = go.AddComponent<MenuManager>();
-		menu.maxLevel = 10;
-		menu.btns = new GameObject[10];
-		menu.LvlBestTime = new Text[10];
-		menu.lvlStars = new int[10];
-		menu.lvlOpen = new bool[10];
-		menu.stars = new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() };
-		menu.loadingText = new GameObject("loading");
-		for (int i = 0; i < 10; i++) {
-			menu.btns[i] = new GameObject("btn" + (i + 1));
-			menu.btns[i].AddComponent<Image>();
-			foreach (string child in new[] { "Image", "Text" }) {
-				GameObject c = new GameObject(child);
-				c.AddComponent<Image>();
-				c.AddComponent<Text>();
-				c.transform.parent = menu.btns[i].transform;
-			}
-			menu.LvlBestTime[i] = menu.btns[i].AddComponent<Text>();
-		}
-		Engine.Step(0.02f);
+		Engine.LoadScene(0);
+		Scenes.Play(0.02f);
+		return Find<MenuManager>("MenuManager");
+	}
 
+	[Fact]
+	public void SavedStarsOpenLevelsWithTheirStarsAndBestTimes()
+	{
+		PlayerPrefs.SetInt("lvlStar1", 3);
+		PlayerPrefs.SetInt("lvlStar2", 0);
+		PlayerPrefs.SetInt("lvlStar3", -1);
+		PlayerPrefs.SetInt("lvlTimeBest1", 125);
+		MenuManager menu = OpenMenu();
+
+		Assert.Equal(new[] { true, true, false, false, false, false, false, false, false, false }, menu.lvlOpen);
+		Assert.Same(menu.stars[3], menu.btns[0].transform.FindChild("Image").GetComponent<Image>().sprite);
+		Assert.Same(menu.stars[0], menu.btns[1].transform.FindChild("Image").GetComponent<Image>().sprite);
+		Assert.Same(menu.LockedLevel, menu.btns[2].GetComponent<Image>().sprite);
+		Assert.Equal(0.5f, menu.btns[2].transform.FindChild("Text").GetComponent<Text>().color.a);
+		Assert.Equal("Best: 02:05", menu.LvlBestTime[0].text);
+		Assert.Equal("", menu.LvlBestTime[1].text);
+	}
+
+	[Fact]
+	public void FreshStartOpensLevelOneOnlyAndOnlyAnOpenLevelLoads()
+	{
+		MenuManager menu = OpenMenu();
 		Assert.Equal(new[] { true, false, false, false, false, false, false, false, false, false }, menu.lvlOpen);
+		Assert.Equal(-1, PlayerPrefs.GetInt("lvlStar2", 5));
+
+		menu.LoadGame(3);
+		Scenes.Play(0.02f);
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.False(PlayerPrefs.HasKey("levelCurrent"));
+
 		menu.LoadGame(1);
-		Engine.Step(0.02f);
+		Assert.True(menu.loadingText.activeSelf);
+		Scenes.Play(0.02f);
 		Assert.Equal(1, PlayerPrefs.GetInt("levelCurrent"));
 		Assert.Equal(1, Application.loadedLevel);
 	}

@@ -64,9 +64,12 @@ namespace UnityEngine
 			.FirstOrDefault(c => c != null);
 	}
 
+	/// <summary>
+	/// No clips here: a sound plays until the host clears isPlaying.
+	/// </summary>
 	public class AudioSource : Behaviour
 	{
-		public bool isPlaying { get; private set; }
+		public bool isPlaying;
 
 		public void Play()
 		{
