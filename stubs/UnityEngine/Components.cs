@@ -4,27 +4,26 @@ using System.Linq;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Forces change velocity by force / mass over one fixed step; torque is taken about axes
-	/// aligned with the world's. Engine moves non-kinematic bodies each fixed step.
+	/// Bodies have unit mass: a force changes velocity by force x one fixed step; torque is taken
+	/// about axes aligned with the world's. Engine moves non-kinematic bodies each fixed step.
 	/// </summary>
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool isKinematic;
-		public float mass = 1f;
 
 		public void AddForce(Vector3 force)
 		{
 			if (!isKinematic) {
-				velocity += force / mass * Time.fixedDeltaTime;
+				velocity += force * Time.fixedDeltaTime;
 			}
 		}
 
 		public void AddRelativeTorque(float x, float y, float z)
 		{
 			if (!isKinematic) {
-				angularVelocity += new Vector3(x, y, z) / mass * Time.fixedDeltaTime;
+				angularVelocity += new Vector3(x, y, z) * Time.fixedDeltaTime;
 			}
 		}
 	}

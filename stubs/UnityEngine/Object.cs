@@ -104,12 +104,7 @@ namespace UnityEngine
 			if (m == null) {
 				return null;
 			}
-			try {
-				return m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg });
-			}
-			catch (TargetInvocationException e) {
-				throw e.InnerException;
-			}
+			return m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { arg }, null);
 		}
 
 		public void StartCoroutine(string methodName)
