@@ -103,7 +103,7 @@ namespace UnityEngine
 			for (fixedClock += scaled; fixedClock + Slack >= Time.fixedDeltaTime; fixedClock -= Time.fixedDeltaTime) {
 				Time.deltaTime = Time.fixedDeltaTime;
 				Send("FixedUpdate");
-				foreach (Rigidbody rb in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody>().Where(r => !r.isKinematic)) {
+				foreach (Rigidbody rb in Active<Rigidbody>().Where(r => !r.isKinematic)) {
 					rb.transform.position += rb.velocity * Time.fixedDeltaTime;
 					rb.transform.eulerAngles += rb.angularVelocity * (Time.fixedDeltaTime * 180f / MathF.PI);
 				}
@@ -151,9 +151,10 @@ namespace UnityEngine
 			return true;
 		}
 
-		static IEnumerable<MonoBehaviour> Behaviours()
+		// A snapshot, so scripts may add or remove objects meanwhile.
+		static List<T> Active<T>()
 		{
-			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToList();
 		}
 
 		// Until no more become active: Awake for each, then Start for the enabled ones.
@@ -162,11 +163,11 @@ namespace UnityEngine
 			bool more = true;
 			while (more) {
 				more = false;
-				foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken)) {
+				foreach (MonoBehaviour b in Active<MonoBehaviour>().Where(b => !b.awoken)) {
 					b.awoken = more = true;
 					b.Call("Awake");
 				}
-				foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled && !b.started)) {
+				foreach (MonoBehaviour b in Active<MonoBehaviour>().Where(b => b.enabled && !b.started)) {
 					b.started = more = true;
 					b.Call("Start");
 				}
@@ -175,7 +176,7 @@ namespace UnityEngine
 
 		static void Send(string message)
 		{
-			foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled && b.started)) {
+			foreach (MonoBehaviour b in Active<MonoBehaviour>().Where(b => b.enabled && b.started)) {
 				if (b.gameObject.activeInHierarchy) {
 					b.Call(message);
 				}
