@@ -54,7 +54,7 @@ public class gMission : MonoBehaviour
 
 	void FixedUpdate () 
 	{
-		this.OldStillThere = true;
+		this.OldStillThere = false;
 		for (i = 0; i < this.org1.Length; i++) 
 		{
 			// Colour flips between organ colour and highlight every second, giving the organs a
@@ -69,9 +69,9 @@ public class gMission : MonoBehaviour
 				this.org1[i].GetComponent<Renderer>().material.color = 
 					Color.Lerp(Color.red, this.org1Colors[i], Time.time % (int)Time.time);
 			}
-			if (this.RemovedOrgans[i] == false) 
+			if (this.RemovedOrgans[i] == true) 
 			{
-				this.OldStillThere = false;
+				this.OldStillThere = true;
 			}
 		}
 

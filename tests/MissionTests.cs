@@ -91,6 +91,29 @@ public class MissionTests : GameTest
 		Assert.Equal(0f, Time.timeScale);
 	}
 
+	[Fact]
+	public void NoWinWhileAnyOldOrganStaysInTheZone()
+	{
+		GameManager game = Mission(1);
+		game.StartGameIsPlay();
+		gMission zone = Missions.mission[0].transform.FindChild("Zone").GetComponent<gMission>();
+		GameObject second = new GameObject("Second old organ");
+		second.tag = "org1";
+		second.AddComponent<Renderer>();
+		second.AddComponent<Collider>();
+		zone.org1 = new[] { Missions.org1[0], second };
+		zone.RemovedOrgans = new bool[2];
+		zone.org1Colors = new Color[2];
+		Missions.org1[0].transform.position = new Vector3(-3f, 0f, 0f);
+		Missions.org2[0].transform.position = new Vector3(0f, 0f, 0f);
+		Scenes.Play(3.2f);
+		Assert.False(game.panelWin.activeSelf);
+
+		second.transform.position = new Vector3(-3f, 0f, 0f);
+		Scenes.Play(3.2f);
+		Assert.True(game.panelWin.activeSelf);
+	}
+
 	[Theory]
 	[InlineData(8001f, 3)]
 	[InlineData(8000f, 2)]
