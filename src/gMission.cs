@@ -62,12 +62,12 @@ public class gMission : MonoBehaviour
 			if (Time.time % 2 >= 1) 
 			{
 				this.org1[i].GetComponent<Renderer>().material.color = 
-					Color.Lerp(this.org1Colors[i], Color.red, Time.time % (int)Time.time);
+					Color.Lerp(this.org1Colors[i], Color.red, Time.time % 1);
 			}
 			else
 			{
 				this.org1[i].GetComponent<Renderer>().material.color = 
-					Color.Lerp(Color.red, this.org1Colors[i], Time.time % (int)Time.time);
+					Color.Lerp(Color.red, this.org1Colors[i], Time.time % 1);
 			}
 			if (this.RemovedOrgans[i] == true) 
 			{
@@ -81,12 +81,12 @@ public class gMission : MonoBehaviour
 			if (Time.time % 2 >= 1) 
 			{
 				this.org2[i].GetComponent<Renderer>().material.color = 
-					Color.Lerp(this.org2Colors[i], Color.white, Time.time % (int)Time.time);
+					Color.Lerp(this.org2Colors[i], Color.white, Time.time % 1);
 			}
 			else
 			{
 				this.org2[i].GetComponent<Renderer>().material.color = 
-					Color.Lerp(Color.white, this.org2Colors[i], Time.time % (int)Time.time);
+					Color.Lerp(Color.white, this.org2Colors[i], Time.time % 1);
 			}
 			if (this.PlacedOrgans[i] == false) 
 			{
