@@ -12,7 +12,7 @@ menu.LoadGame(3);
 Scenes.Play(0.02f);
 Console.WriteLine("Pressed level 3: loaded level " + Application.loadedLevel);
 menu.LoadGame(1);
-Scenes.Play(0.04f);
+Scenes.Play(0.24f);
 Console.WriteLine("Pressed level 1: loaded level " + Application.loadedLevel);
 
 GameManager game = GameObject.Find("GameManager").GetComponent<GameManager>();

@@ -74,7 +74,6 @@ public class MenuManager : MonoBehaviour {
 			PlayerPrefs.SetInt("levelCurrent", lvlId);
 			StartCoroutine("lvlLoad");
 			loadingText.SetActive(true);
-			Application.LoadLevel (1);
 		}
 	} 
 	

@@ -43,7 +43,7 @@ public class MenuTests : GameTest
 
 		menu.LoadGame(1);
 		Assert.True(menu.loadingText.activeSelf);
-		Scenes.Play(0.02f);
+		Scenes.Play(0.22f);
 		Assert.Equal(1, PlayerPrefs.GetInt("levelCurrent"));
 		Assert.Equal(1, Application.loadedLevel);
 	}
