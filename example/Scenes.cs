@@ -108,7 +108,7 @@ public static class Scenes
 		}
 	}
 
-	static GameObject Organ(string name, Transform parent, Vector3 position)
+	public static GameObject Organ(string name, Transform parent, Vector3 position)
 	{
 		GameObject organ = Make(name, parent);
 		organ.transform.position = position;

@@ -97,10 +97,8 @@ public class MissionTests : GameTest
 		GameManager game = Mission(1);
 		game.StartGameIsPlay();
 		gMission zone = Missions.mission[0].transform.FindChild("Zone").GetComponent<gMission>();
-		GameObject second = new GameObject("Second old organ");
+		GameObject second = Scenes.Organ("Second old organ", Missions.mission[0].transform, new Vector3(0f, 0f, 0f));
 		second.tag = "org1";
-		second.AddComponent<Renderer>();
-		second.AddComponent<Collider>();
 		zone.org1 = new[] { Missions.org1[0], second };
 		zone.RemovedOrgans = new bool[2];
 		zone.org1Colors = new Color[2];
