@@ -16,7 +16,7 @@ public class gHeart : MonoBehaviour
     void Start()
     {
         // First beat delay: heartNum 60 waits about 1.67 seconds.
-        seed = 1f / ((float)heartNum) * 100f;
+        seed = 1f / heartNum * 100f;
     }
 
 
@@ -31,7 +31,7 @@ public class gHeart : MonoBehaviour
         if (seed < 0f)
         {
             // heartNum 60 gives one second per beat; heartNum must not be zero.
-            seed = 60f / ((float)heartNum);
+            seed = 60f / heartNum;
             StartCoroutine("Bum");
         }
     }
