@@ -6,11 +6,11 @@ using UnityEngine.UI;
 /// </summary>
 public class Pointer : MonoBehaviour
 {
-    float a = 0f;
+    float bobPhase = 0f;
     float speed = 4f;
     public TextMesh text;
     Rigidbody _rb;
-    Vector3 pv;
+    Vector3 basePos;
 
     public GameObject arrow;
 
@@ -21,15 +21,15 @@ public class Pointer : MonoBehaviour
     {
         text.text = txt;
         _rb = rb;
-        pv = pos;
+        basePos = pos;
         transform.position = pos;
     }
 
     // Update is called once per frame
     void Update()
     {
-        a += speed * Time.deltaTime;
-        arrow.transform.position = new Vector3(pv.x, 1f + pv.y + Mathf.Sin(a) * .1f, pv.z);
+        bobPhase += speed * Time.deltaTime;
+        arrow.transform.position = new Vector3(basePos.x, 1f + basePos.y + Mathf.Sin(bobPhase) * .1f, basePos.z);
         // Any movement above 1 unit per second means the player has picked the body up, so the
         // hint goes away.
         if (_rb.velocity.magnitude > 1f)
