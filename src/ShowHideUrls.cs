@@ -9,21 +9,21 @@ public class ShowHideUrls : MonoBehaviour
     public GameObject btn1;
     public GameObject btn2;
 
-    bool b;
+    bool anyMenuActive;
 
     // Update is called once per frame
     void Update()
     {
-        b = false;
+        anyMenuActive = false;
         foreach(GameObject g in menu )
         {
             if(g.activeSelf)
             {
-                b = true;
+                anyMenuActive = true;
             }
         }
 
-        if (b)
+        if (anyMenuActive)
         {
            // Checked first so SetActive is not called every frame.
            if(!btn1.activeSelf) btn1.SetActive(true);
